@@ -44,6 +44,8 @@ public class Radar : MonoBehaviour
 
 	void Update()
 	{
+		if (player == null) return;
+
         // Scrolls the grid texture with the player, one UV unit per 50 world units.
         float x = player.position.x / 50;
         float y = player.position.z / 50;

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class AnimationCharacter : MonoBehaviour 
+{
+	public Animator animator;
+
+	public void JumpCover()
+	{
+		animator.SetTrigger("JumpCover");
+	}
+}

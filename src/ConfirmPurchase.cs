@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ConfirmPurchase : MonoBehaviour 
+{
+	public static ConfirmPurchase instance;
+
+	public void Init()
+	{
+		instance = this;
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SpawnManager : MonoBehaviour 
+{
+	public static SpawnManager instance;
+
+	public void Init()
+	{
+		instance = this;
+	}
+}
