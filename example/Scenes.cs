@@ -58,7 +58,7 @@ public static class Scenes
 		}
 		var player = GameManager.instance.player;
 		Console.WriteLine("Player at " + player.transform.position + " holding weapon " + player.currentWeapon.myIndex
-			+ (player.inCover ? ", in cover" : "") + "; game " + (GameManager.instance.GameStarted ? "started" : "not started")
+			+ (player.inCover ? ", in cover" : "") + ", showing " + string.Join(" ", player.transform.Cast().Where(t => t.gameObject.activeSelf).Select(t => t.gameObject.name)) + "; game " + (GameManager.instance.GameStarted ? "started" : "not started")
 			+ (Time.timeScale == 0 ? ", time frozen" : ""));
 		Console.WriteLine();
 	}
@@ -73,7 +73,7 @@ public static class Scenes
 		if (graphic != null && !graphic.color.Equals(Color.white)) line += " (" + graphic.color + ")";
 		if (image != null && image.fillAmount < 1) line += " fill " + image.fillAmount.ToString("0.00");
 		if (button != null && !button.interactable) line += " (disabled)";
-		if (depth == 0 || line != "") Console.WriteLine(new string(' ', depth * 2) + t.gameObject.name + line);
+		Console.WriteLine(new string(' ', depth * 2) + t.gameObject.name + line);
 		foreach (var child in t.Cast())
 		{
 			if (child.gameObject.activeSelf) Print(child, depth + 1);
@@ -154,7 +154,7 @@ public static class Scenes
 		database.ExperienceList = Enumerable.Range(1, 19).Select(l => l * 100).ToList();
 
 		// The in-game interface.
-		var hud = Make("InterfaceScreen", canvas.transform, false).transform;
+		var hud = Make("InterfaceScreen", canvas.transform).transform;
 		var ui = Add<UIManager>("UIManager", null);
 		ui.InterfaceScreen = hud.gameObject;
 		ui.FireButton = Add<Button>("FireButton", hud).gameObject;
@@ -192,6 +192,7 @@ public static class Scenes
 		player.weaponModel = Add<WeaponModel>("WeaponModel", player.transform);
 		player.weaponModel.Muzzle = Make("Muzzle", player.weaponModel.transform, false).transform;
 		player.weaponModel.FireEffect = player.weaponModel.gameObject.AddComponent<ParticleSystem>();
+		Make("FireButton").GetComponent<Button>().onClick.AddListener(player.Fire);
 
 		for (int i = 1; i <= 3; i++)
 		{
@@ -283,6 +284,12 @@ public static class Scenes
 		menu.menuBar.thisObject = menu.menuBar.gameObject;
 		menu.menuBar.PlayButtonText = Label("PlayButtonText", menu.menuBar.transform, "Campaign");
 		menu.menuBar.NewWeaponDealerContent = Make("NewWeaponDealerContent", menu.menuBar.transform, false);
+		// The back buttons of the dealer and customize screens bring back the main menu and the bar.
+		foreach (var back in new[] { Add<Button>("WeaponDealerBack", menu.WeaponDealerMenu.transform), Add<Button>("CustomizeBack", menu.CustomizeMenuScreen.transform) })
+		{
+			back.onClick.AddListener(menu.ShowMainMenu);
+			back.onClick.AddListener(menu.menuBar.ShowMenuBar);
+		}
 
 		menu.levelUpScreen = Add<LevelUpScreen>("LevelUpScreen", canvas.transform, false);
 		menu.levelUpScreen.LevelText = Label("LevelText", menu.levelUpScreen.transform);

@@ -1,5 +1,8 @@
 // Stand-in for the Unity engine's UI components: the fields that the game's scripts read and write;
-// nothing is drawn.
+// nothing is drawn. A Button's click calls the listeners that the scene gave it.
+using System;
+using System.Collections.Generic;
+
 namespace UnityEngine.UI
 {
 	public class Graphic : MonoBehaviour
@@ -35,5 +38,30 @@ namespace UnityEngine.UI
 	public class Button : MonoBehaviour
 	{
 		public bool interactable = true;
+		public ButtonClickedEvent onClick = new ButtonClickedEvent();
+
+		// A click: the engine's input sends it; here a tap's message does.
+		void Press()
+		{
+			if (interactable) onClick.Invoke();
+		}
+
+		public class ButtonClickedEvent
+		{
+			List<Action> listeners = new List<Action>();
+
+			public void AddListener(Action call)
+			{
+				listeners.Add(call);
+			}
+
+			public void Invoke()
+			{
+				foreach (var call in listeners)
+				{
+					call();
+				}
+			}
+		}
 	}
 }
