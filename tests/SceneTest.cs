@@ -36,6 +36,15 @@ public abstract class SceneTest : IDisposable
 		Engine.Run(3);
 	}
 
+	/// <summary>
+	/// Plays the saved CampaignLevel from the menu: level select, then play.
+	/// </summary>
+	protected void StartLevel(params string[] profile)
+	{
+		StartMenu(profile.Concat(new[] { "NoRate=1" }).ToArray());
+		Tap("MenuBar.Play", "MenuBar.Play");
+	}
+
 	protected static void Tap(params string[] taps)
 	{
 		foreach (var tap in taps)
