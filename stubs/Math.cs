@@ -35,7 +35,6 @@ namespace UnityEngine
 
 		public static readonly Vector3 zero = new Vector3(0, 0, 0);
 		public static readonly Vector3 forward = new Vector3(0, 0, 1);
-		public static readonly Vector3 up = new Vector3(0, 1, 0);
 
 		public Vector3(float x, float y, float z)
 		{
