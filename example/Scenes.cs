@@ -120,8 +120,7 @@ public static class Scenes
 	/// </summary>
 	static GameObject Screen(string name, bool active = false)
 	{
-		Add<CanvasGroup>(name, canvas.transform, active);
-		return objects[name];
+		return Add<CanvasGroup>(name, canvas.transform, active).gameObject;
 	}
 
 	static Vector3 At(float x, float z)
