@@ -52,13 +52,13 @@ public static class Scenes
 	public static void PrintScreen(string after)
 	{
 		Console.WriteLine("--- screen after " + after + " ---");
-		foreach (var screen in canvas.transform.Cast())
+		foreach (var screen in canvas.transform.Children())
 		{
 			if (screen.gameObject.activeSelf) Print(screen, 0);
 		}
 		var player = GameManager.instance.player;
 		Console.WriteLine("Player at " + player.transform.position + " holding weapon " + player.currentWeapon.myIndex
-			+ (player.inCover ? ", in cover" : "") + ", showing " + string.Join(" ", player.transform.Cast().Where(t => t.gameObject.activeSelf).Select(t => t.gameObject.name)) + "; game " + (GameManager.instance.GameStarted ? "started" : "not started")
+			+ (player.inCover ? ", in cover" : "") + ", showing " + string.Join(" ", player.transform.Children().Where(t => t.gameObject.activeSelf).Select(t => t.gameObject.name)) + "; game " + (GameManager.instance.GameStarted ? "started" : "not started")
 			+ (Time.timeScale == 0 ? ", time frozen" : ""));
 		Console.WriteLine();
 	}
@@ -74,13 +74,13 @@ public static class Scenes
 		if (image != null && image.fillAmount < 1) line += " fill " + image.fillAmount.ToString("0.00");
 		if (button != null && !button.interactable) line += " (disabled)";
 		Console.WriteLine(new string(' ', depth * 2) + t.gameObject.name + line);
-		foreach (var child in t.Cast())
+		foreach (var child in t.Children())
 		{
 			if (child.gameObject.activeSelf) Print(child, depth + 1);
 		}
 	}
 
-	static IEnumerable<Transform> Cast(this Transform t)
+	static IEnumerable<Transform> Children(this Transform t)
 	{
 		return Enumerable.Range(0, t.childCount).Select(t.GetChild).ToList();
 	}
