@@ -12,7 +12,7 @@ public static class Program
 {
 	public static int Main(string[] args)
 	{
-		// The device's culture; the game is made for en-US.
+		// Numbers print as in the README's samples, whatever the device's culture.
 		CultureInfo.CurrentCulture = new CultureInfo("en-US");
 
 		if (args.Contains("--test-room"))

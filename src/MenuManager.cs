@@ -362,9 +362,9 @@ public class MenuManager : MonoBehaviour
 
 	public string ConvertToSortedString(int S)
 	{
-		// Currency format, then the cents, "$" and commas are stripped, with commas turned into
-		// dots: under en-US culture 12345 gives "12.345".
-		var formattedString = S.ToString("C");
+		// Currency format under en-US, whatever the device's culture, then the cents, "$" and
+		// commas are stripped, with commas turned into dots: 12345 gives "12.345".
+		var formattedString = S.ToString("C", System.Globalization.CultureInfo.GetCultureInfo("en-US"));
 
 		formattedString = formattedString.Replace(".00", string.Empty);
 		formattedString = formattedString.Replace(",", ".");

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -14,6 +15,10 @@ public class StartTests : SceneTest
 		Assert.Equal("7", TextOf("HardCurrency"));
 		Assert.Equal("3", TextOf("PlayerLevel"));
 		Assert.True(Printed("Analytics screen hit: MainMenu") && Printed("Audio: MenuMusic"));
+
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		Tap("MenuBar.Play");
+		Assert.Equal("1.500", TextOf("Reward"));
 		NoErrors();
 	}
 
