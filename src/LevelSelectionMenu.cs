@@ -233,8 +233,8 @@ public class LevelSelectionMenu : MonoBehaviour
 
 	public void PlayGame()
 	{
-	    // The unlock check uses SelectedButton even when the tutorial is selected.
-	    if (LevelManager.instance.Campaign[SelectedButton].Unlocked == false)
+	    // Only a campaign is checked for its lock; the tutorial always plays.
+	    if (TutorialSelected == false && LevelManager.instance.Campaign[SelectedButton].Unlocked == false)
 	        return;
 
         if (TutorialSelected)

@@ -53,7 +53,7 @@ public class LevelTests : SceneTest
 	}
 
 	[Fact]
-	public void SavedLevelPastTheLastSelectsTheLastWhichStaysLockedAndDoesNotPlay()
+	public void SavedLevelPastTheLastSelectsTheLastWhichStaysLockedAndDoesNotPlayButTheTutorialDoes()
 	{
 		StartMenu("NoRate=1", "CampaignLevel=9");
 		Tap("MenuBar.Play");
@@ -63,6 +63,9 @@ public class LevelTests : SceneTest
 		Tap("MenuBar.Play");
 		Assert.True(Shown("LevelSelectionMenu"));
 		Assert.False(GameManager.instance.GameStarted);
+
+		Tap("LevelSelectionMenu.SelectTutorial", "MenuBar.Play");
+		Assert.True(GameManager.instance.GameIsTutorial && GameManager.instance.GameStarted);
 		NoErrors();
 	}
 
