@@ -41,6 +41,7 @@
 			MenuManager.instance.HideMenu();
 			
 			LevelManager.instance.SetTutorial();
+			Tutorial.instance.ResetTutorial();
 
 			player.SetData();
 

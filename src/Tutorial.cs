@@ -31,6 +31,8 @@ public class Tutorial : MonoBehaviour
 			item.ResetTrigger();
 		}
 
+		tutorialState = TutorialState.LearnWalk;
+		deathCounter = 0;
 		cantLockon = true;
 		cover.Jumpable = false;
 		Exit.SetActive(false);

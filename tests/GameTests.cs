@@ -138,17 +138,22 @@ public class GameTests : SceneTest
 	}
 
 	[Fact]
-	public void RetryInTheTutorialResetsIt()
+	public void RetryOrReplayOfTheTutorialStartsItAfresh()
 	{
 		StartMenu("NoRate=1");
-		Tap("MenuBar.Play", "LevelSelectionMenu.SelectTutorial", "MenuBar.Play", "TutorialTrigger1.OnTriggerEnter", "Tutorial.CloseTutorial");
+		Tap("MenuBar.Play", "LevelSelectionMenu.SelectTutorial", "MenuBar.Play", "TutorialTrigger1.OnTriggerEnter", "Tutorial.CloseTutorial", "Tutorial.EnemyKilled");
 		Tutorial.instance.cover.Jumpable = true;
 		Tap("GameManager.PlayerKilled", "GameManager.ResetGame:false");
 
 		Assert.Same(LevelManager.instance.TutorialRoom, LevelManager.instance.currentRoom);
 		Assert.False(Tutorial.instance.cover.Jumpable);
 		Tap("TutorialTrigger1.OnTriggerEnter");
-		Assert.True(Shown("LearnStealth"));
+		Assert.True(Shown("LearnWalk"));
+		Tap("Tutorial.CloseTutorial", "Tutorial.EnemyKilled", "Tutorial.EnemyKilled");
+		Assert.False(Shown("LearnStealth"));
+
+		Tap("GameManager.PlayerKilled", "GameManager.QuitFromDeath", "LevelSelectionMenu.SelectTutorial", "MenuBar.Play", "TutorialTrigger1.OnTriggerEnter");
+		Assert.True(Shown("LearnWalk"));
 		NoErrors();
 	}
 
