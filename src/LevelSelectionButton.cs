@@ -124,7 +124,9 @@ public class LevelSelectionButton : MonoBehaviour
         SelectionCircle.gameObject.SetActive(true);
 
         // Spins the circle one full turn every 4 seconds, forever; SetPlayed kills it, and calling
-        // SetSelected again starts a new tween.
+        // SetSelected again replaces it.
+        if(tween != null)
+			tween.Kill();
         tween = SelectionCircle.DORotate(new Vector3(0, 0, -360), 4f).SetRelative().SetLoops(-1, LoopType.Restart);
     }
 

@@ -108,7 +108,9 @@ public class LevelSelectionMenu : MonoBehaviour
 
         TutorialButton.color = TutorialSelectedColor;
         TutorialSelection.gameObject.SetActive(true);
-        // Quarter turn per second, looped, on the tutorial ring.
+        // Quarter turn per second, looped, on the tutorial ring; a second select replaces the tween.
+        if(tween != null)
+            tween.Kill();
         tween = TutorialSelection.DORotate(new Vector3(0, 0, -90), 1f).SetRelative().SetLoops(-1, LoopType.Restart);
         
         UpdateLevelSelectionMenu();
