@@ -101,7 +101,7 @@ public class CoverManager : MonoBehaviour
 		player.transform.position = Vector3.Lerp(startPos, endPos, fractionOfJourney);
 
 		// Advances within 0.05 units of the end, since Lerp might not land exactly on it.
-		if ((player.transform.position - endPos).sqrMagnitude < 0.0025000002f)
+		if ((player.transform.position - endPos).sqrMagnitude < 0.05f * 0.05f)
 		{
 			UpdatePoint(currentNode);
 		}
