@@ -97,8 +97,8 @@ public class LevelSelectionMenu : MonoBehaviour
 			
         // Moves the draggable map by the negated button position so the selected button ends up at
         // the window origin.
-        var newPawLocation = new Vector3(-ButtonList[SelectedButton].GetComponent<RectTransform>().localPosition.x, -ButtonList[SelectedButton].GetComponent<RectTransform>().localPosition.y, DragableWindowStartPosition.z);
-		DragableWindow.transform.localPosition = newPawLocation;
+        var newWindowPosition = new Vector3(-ButtonList[SelectedButton].GetComponent<RectTransform>().localPosition.x, -ButtonList[SelectedButton].GetComponent<RectTransform>().localPosition.y, DragableWindowStartPosition.z);
+		DragableWindow.transform.localPosition = newWindowPosition;
     }
 
 
