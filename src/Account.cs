@@ -48,7 +48,7 @@ public class Account : MonoBehaviour
 		instance = this;
 		
 		// Database is set up before Load because SetWeaponInventory reads Database.instance.
-		if (((Database)GameObject.FindObjectOfType(typeof(Database))) != null)
+		if (GameObject.FindObjectOfType(typeof(Database)) != null)
    		{
 			((Database)GameObject.FindObjectOfType(typeof(Database))).Init();
 		}
@@ -56,83 +56,83 @@ public class Account : MonoBehaviour
 		// Load runs before the other managers' Init, so they see saved values.
 		Load();
 		
-		if (((UIManager)GameObject.FindObjectOfType(typeof(UIManager))) != null)
+		if (GameObject.FindObjectOfType(typeof(UIManager)) != null)
 		{
 			((UIManager)GameObject.FindObjectOfType(typeof(UIManager))).Init();
 		}
 		
-		if (((GameManager)GameObject.FindObjectOfType(typeof(GameManager))) != null)
+		if (GameObject.FindObjectOfType(typeof(GameManager)) != null)
 			{
 				((GameManager)GameObject.FindObjectOfType(typeof(GameManager))).Init();
 			}		
 			
-			if (((LevelSelect)GameObject.FindObjectOfType(typeof(LevelSelect))) != null)
+			if (GameObject.FindObjectOfType(typeof(LevelSelect)) != null)
 			{
 				((LevelSelect)GameObject.FindObjectOfType(typeof(LevelSelect))).Init();
 			}
 
-			if (((CoverManager)GameObject.FindObjectOfType(typeof(CoverManager))) != null)
+			if (GameObject.FindObjectOfType(typeof(CoverManager)) != null)
 			{
 				((CoverManager)GameObject.FindObjectOfType(typeof(CoverManager))).Init();
 			}
 
-			if (((SpawnManager)GameObject.FindObjectOfType(typeof(SpawnManager))) != null)
+			if (GameObject.FindObjectOfType(typeof(SpawnManager)) != null)
    			{
 				((SpawnManager)GameObject.FindObjectOfType(typeof(SpawnManager))).Init();
 			}
 
-			if (((SoundManager)GameObject.FindObjectOfType(typeof(SoundManager))) != null)
+			if (GameObject.FindObjectOfType(typeof(SoundManager)) != null)
    			{
 				((SoundManager)GameObject.FindObjectOfType(typeof(SoundManager))).Init();
 			}
 
-			if (((LevelManager)GameObject.FindObjectOfType(typeof(LevelManager))) != null)
+			if (GameObject.FindObjectOfType(typeof(LevelManager)) != null)
    			{
 				((LevelManager)GameObject.FindObjectOfType(typeof(LevelManager))).Init();
 			}
 
-			if (((ObjectiveManager)GameObject.FindObjectOfType(typeof(ObjectiveManager))) != null)
+			if (GameObject.FindObjectOfType(typeof(ObjectiveManager)) != null)
    			{
 				((ObjectiveManager)GameObject.FindObjectOfType(typeof(ObjectiveManager))).Init();
 			}
 
 			// UIManager.Init runs a second time here, after the other managers are set up.
-			if (((UIManager)GameObject.FindObjectOfType(typeof(UIManager))) != null)
+			if (GameObject.FindObjectOfType(typeof(UIManager)) != null)
    			{
 				((UIManager)GameObject.FindObjectOfType(typeof(UIManager))).Init();
 			}
 				
-			if (((MenuManager)GameObject.FindObjectOfType(typeof(MenuManager))) != null)
+			if (GameObject.FindObjectOfType(typeof(MenuManager)) != null)
    			{
 				((MenuManager)GameObject.FindObjectOfType(typeof(MenuManager))).Init();
 			}
 
-			if (((WeaponDealer)GameObject.FindObjectOfType(typeof(WeaponDealer))) != null)
+			if (GameObject.FindObjectOfType(typeof(WeaponDealer)) != null)
    			{
 				((WeaponDealer)GameObject.FindObjectOfType(typeof(WeaponDealer))).Init();
 			}
 
-			if (((ConfirmPurchase)GameObject.FindObjectOfType(typeof(ConfirmPurchase))) != null)
+			if (GameObject.FindObjectOfType(typeof(ConfirmPurchase)) != null)
    			{
 				((ConfirmPurchase)GameObject.FindObjectOfType(typeof(ConfirmPurchase))).Init();
 			}
 
-			if (((CustomizeMenu)GameObject.FindObjectOfType(typeof(CustomizeMenu))) != null)
+			if (GameObject.FindObjectOfType(typeof(CustomizeMenu)) != null)
    			{
 				((CustomizeMenu)GameObject.FindObjectOfType(typeof(CustomizeMenu))).Init();
 			}
 
-			if (((PlayerCustomization)GameObject.FindObjectOfType(typeof(PlayerCustomization))) != null)
+			if (GameObject.FindObjectOfType(typeof(PlayerCustomization)) != null)
    			{
 				((PlayerCustomization)GameObject.FindObjectOfType(typeof(PlayerCustomization))).SetCharacter();
 			}
 
-			if (((UnibillManager)GameObject.FindObjectOfType(typeof(UnibillManager))) != null)
+			if (GameObject.FindObjectOfType(typeof(UnibillManager)) != null)
    			{
 				((UnibillManager)GameObject.FindObjectOfType(typeof(UnibillManager))).Init();
 			}
 
-			if (((FadeManager)GameObject.FindObjectOfType(typeof(FadeManager))) != null)
+			if (GameObject.FindObjectOfType(typeof(FadeManager)) != null)
    			{
 				((FadeManager)GameObject.FindObjectOfType(typeof(FadeManager))).Init();
 			}
