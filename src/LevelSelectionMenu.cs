@@ -65,9 +65,9 @@ public class LevelSelectionMenu : MonoBehaviour
         }
 
 	    // Sorted by CampaignNumber so ButtonList is ordered by campaign.
-	    ButtonList = (from go in (FindObjectsOfType(typeof (LevelSelectionButton)) as LevelSelectionButton[]) orderby
-	        go.GetComponent<LevelSelectionButton>().CampaignNumber
-	        select go).ToArray();
+	    ButtonList = (from button in (FindObjectsOfType(typeof (LevelSelectionButton)) as LevelSelectionButton[]) orderby
+	        button.CampaignNumber
+	        select button).ToArray();
 
 		// SetCenter needs ButtonList, so it runs after the list is built.
 		SetCenter();
